@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Rotate_Bridge_Gap : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		transform.Rotate(new Vector3(0,0,1) * Time.deltaTime * 300f );
+	}
+}
