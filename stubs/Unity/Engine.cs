@@ -59,6 +59,7 @@ namespace UnityEngine
 		/// <summary>Destroys the current scene, builds the named one, then runs every Awake, then every OnEnable.</summary>
 		public static void LoadScene(string name)
 		{
+			pendingLevel = null;
 			foreach (GameObject g in objects.ToList()) Kill(g);
 			routines.Clear();
 			destroys.Clear();
