@@ -178,7 +178,7 @@ namespace Player
 			demo.effect = effect;
 			GameObject wall = Make("Wall");
 			wall.transform.position = new Vector3(0f, 0f, 10f);
-			wall.transform.localScale = new Vector3(20f, 12f, 1f);
+			wall.transform.localScale = new Vector3(10f, 6f, 1f);
 			wall.AddComponent<Collider>();
 			wall.AddComponent<WFX_Demo_Wall>().demo = demo;
 			Make("Main Camera").AddComponent<Camera>();
