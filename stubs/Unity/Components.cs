@@ -146,7 +146,6 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public void SetFloat(string name, float value, float dampTime, float deltaTime) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0f; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
 	}

@@ -17,7 +17,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0f) { }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -29,8 +28,6 @@ namespace UnityEngine
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
@@ -55,11 +52,11 @@ namespace UnityEngine
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		internal SN.Quaternion N { get { return new SN.Quaternion(x, y, z, w); } }
-		internal static Quaternion From(SN.Quaternion q) { q = System.Numerics.Quaternion.Normalize(q); return new Quaternion(q.X, q.Y, q.Z, q.W); }
+		internal static Quaternion From(SN.Quaternion q) { q = SN.Quaternion.Normalize(q); return new Quaternion(q.X, q.Y, q.Z, q.W); }
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
-			return From(System.Numerics.Quaternion.CreateFromAxisAngle(N3.Normalize(axis.N), angle * Mathf.Deg2Rad));
+			return From(SN.Quaternion.CreateFromAxisAngle(SN.Vector3.Normalize(axis.N), angle * Mathf.Deg2Rad));
 		}
 
 		public static Quaternion Euler(float x, float y, float z)
@@ -96,45 +93,36 @@ namespace UnityEngine
 			return a < 0 ? a + 360f : a;
 		}
 
-		public static Quaternion Inverse(Quaternion q) { return From(System.Numerics.Quaternion.Inverse(q.N)); }
+		public static Quaternion Inverse(Quaternion q) { return From(SN.Quaternion.Inverse(q.N)); }
 
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
-			SN.Vector3 f = N3.Normalize(forward.N);
-			SN.Vector3 r = N3.Cross(upwards.N, f);
+			SN.Vector3 f = SN.Vector3.Normalize(forward.N);
+			SN.Vector3 r = SN.Vector3.Cross(upwards.N, f);
 			if (r.LengthSquared() < 1e-10f) return FromToRotation(Vector3.forward, forward);
-			r = N3.Normalize(r);
-			SN.Vector3 u = N3.Cross(f, r);
+			r = SN.Vector3.Normalize(r);
+			SN.Vector3 u = SN.Vector3.Cross(f, r);
 			var m = new SN.Matrix4x4(r.X, r.Y, r.Z, 0, u.X, u.Y, u.Z, 0, f.X, f.Y, f.Z, 0, 0, 0, 0, 1);
-			return From(System.Numerics.Quaternion.CreateFromRotationMatrix(m));
+			return From(SN.Quaternion.CreateFromRotationMatrix(m));
 		}
 
 		public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
 		{
-			SN.Vector3 a = N3.Normalize(fromDirection.N), b = N3.Normalize(toDirection.N);
-			float d = N3.Dot(a, b);
+			SN.Vector3 a = SN.Vector3.Normalize(fromDirection.N), b = SN.Vector3.Normalize(toDirection.N);
+			float d = SN.Vector3.Dot(a, b);
 			if (d < -0.99999f)
 			{
-				SN.Vector3 axis = N3.Cross(SN.Vector3.UnitX, a);
-				if (axis.LengthSquared() < 1e-6f) axis = N3.Cross(SN.Vector3.UnitY, a);
-				return From(System.Numerics.Quaternion.CreateFromAxisAngle(N3.Normalize(axis), (float)Math.PI));
+				SN.Vector3 axis = SN.Vector3.Cross(SN.Vector3.UnitX, a);
+				if (axis.LengthSquared() < 1e-6f) axis = SN.Vector3.Cross(SN.Vector3.UnitY, a);
+				return From(SN.Quaternion.CreateFromAxisAngle(SN.Vector3.Normalize(axis), (float)Math.PI));
 			}
-			SN.Vector3 c = N3.Cross(a, b);
+			SN.Vector3 c = SN.Vector3.Cross(a, b);
 			return From(new SN.Quaternion(c, 1f + d));
 		}
 
-		public static Quaternion operator *(Quaternion a, Quaternion b) { return From(System.Numerics.Quaternion.Multiply(a.N, b.N)); }
-		public static Vector3 operator *(Quaternion q, Vector3 v) { return Vector3.From(N3.Transform(v.N, q.N)); }
+		public static Quaternion operator *(Quaternion a, Quaternion b) { return From(SN.Quaternion.Multiply(a.N, b.N)); }
+		public static Vector3 operator *(Quaternion q, Vector3 v) { return Vector3.From(SN.Vector3.Transform(v.N, q.N)); }
 
-		public override string ToString() { return eulerAngles.ToString(); }
-	}
-
-	static class N3
-	{
-		public static SN.Vector3 Normalize(SN.Vector3 v) { return SN.Vector3.Normalize(v); }
-		public static SN.Vector3 Cross(SN.Vector3 a, SN.Vector3 b) { return SN.Vector3.Cross(a, b); }
-		public static float Dot(SN.Vector3 a, SN.Vector3 b) { return SN.Vector3.Dot(a, b); }
-		public static SN.Vector3 Transform(SN.Vector3 v, SN.Quaternion q) { return SN.Vector3.Transform(v, q); }
 	}
 
 	public static class Mathf
