@@ -1,6 +1,6 @@
 /*
  * After a death (FreeRunPlay, AdCoVideoAdCalling, testfile): the save-me prompt and its price, the
- * rewarded video, saving with coins, giving up, and trying again.
+ * rewarded video, saving with coins, and trying again; giving up is in GameOverTests.
  */
 using UnityEngine;
 using Xunit;
@@ -84,17 +84,6 @@ public class SaveMeTests : PlayTest
 		Run("send SaveMe_Coin_Btn", "wait 5");
 		Assert.True(Shown("Panel_WatchVideo"));
 		Assert.True(Runner == null);
-	}
-
-	[Fact]
-	public void Giving_up_saves_the_distance_and_ends_the_game()
-	{
-		StartRun(0);
-		Run("wait 4");
-		Die(Type.DuckObstacle);
-		Run("wait 9.5", "send WatchVideo_No_Btn");
-		Assert.Equal("GameOver", Application.loadedLevelName);
-		Assert.True(int.Parse(PlayerPrefs.GetString("DistanceRun")) >= 40);
 	}
 
 	[Fact]
