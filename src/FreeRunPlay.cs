@@ -1037,6 +1037,16 @@ int Currentcounter,Endcounter;
 				this.m_cells[i].m_magneets.Clear();
 				this.m_cells[i].m_magneets.TrimExcess();
 			}
+			
+			if(this.m_cells[i].m_shields.Count > 0)
+			{
+				for(int j = this.m_cells[i].m_shields.Count - 1;j >= 0;j--)
+				{
+					UnityEngine.Object.Destroy(this.m_cells[i].m_shields[j]);
+				}
+				this.m_cells[i].m_shields.Clear();
+				this.m_cells[i].m_shields.TrimExcess();
+			}
 		
 			UnityEngine.Object.Destroy(this.m_cells[i].CellModel);
 			this.m_cells.RemoveAt(i);
@@ -1274,7 +1284,7 @@ int Currentcounter,Endcounter;
 	{
 			if(UnityEngine.Random.Range(0f,1f) > 0.25f)
 			{
-				float num = (float) UnityEngine.Random.Range(-1,1);
+				float num = (float) UnityEngine.Random.Range(-1,2);
 				if(cell.CellType == FreeRunPlay.ObjectType.LedgeLeft && cell.CellDirection == FreeRunPlay.ObjectDirection.North)
 				{
 					num = -1f;
@@ -1935,7 +1945,7 @@ int Currentcounter,Endcounter;
 					switch(cell.CellTheme)
 					{
 						case FreeRunPlay.ObjectTheme.Stone:
-							if(cell.NeighbourN.CellTheme == ObjectTheme.Stone)
+							if(cell.NeighbourS.CellTheme == ObjectTheme.Stone)
 							{
 								var r=UnityEngine.Random.Range(0,2);
 								if(r == 0)
@@ -1959,7 +1969,7 @@ int Currentcounter,Endcounter;
 									}
 								}
 							}
-							if(cell.NeighbourN.CellTheme == ObjectTheme.Bridge)
+							if(cell.NeighbourS.CellTheme == ObjectTheme.Bridge)
 							{
 								go = LR.Bridge2Stone_ITile;
 								quartenion = Quaternion.Euler(0f,180f,0f);
@@ -1968,13 +1978,13 @@ int Currentcounter,Endcounter;
 						break;
 						
 						case FreeRunPlay.ObjectTheme.Bridge:
-							if(cell.NeighbourN.CellTheme == ObjectTheme.Bridge)
+							if(cell.NeighbourS.CellTheme == ObjectTheme.Bridge)
 							{
 								go = LR.Bridge_ITileBroken;
 								quartenion = Quaternion.Euler(0f,180f,0f);
 							}
 							
-							if(cell.NeighbourN.CellTheme == ObjectTheme.Stone)
+							if(cell.NeighbourS.CellTheme == ObjectTheme.Stone)
 							{
 								go = LR.Bridge2Stone_ITile;
 								quartenion = Quaternion.Euler(0f,0f,0f);
@@ -2040,7 +2050,7 @@ int Currentcounter,Endcounter;
 					switch(cell.CellTheme)
 					{
 						case FreeRunPlay.ObjectTheme.Stone:
-							if(cell.NeighbourE.CellTheme == ObjectTheme.Stone)
+							if(cell.NeighbourW.CellTheme == ObjectTheme.Stone)
 							{
 								var r=UnityEngine.Random.Range(0,2);
 								if(r == 0)
@@ -2064,7 +2074,7 @@ int Currentcounter,Endcounter;
 									}
 								}
 							}
-							if(cell.NeighbourE.CellTheme == ObjectTheme.Bridge)
+							if(cell.NeighbourW.CellTheme == ObjectTheme.Bridge)
 							{
 								go = LR.Bridge2Stone_ITile;
 								quartenion = Quaternion.Euler(0f,270f,0f);
@@ -2074,13 +2084,13 @@ int Currentcounter,Endcounter;
 						
 						case FreeRunPlay.ObjectTheme.Bridge:
 							
-							if(cell.NeighbourE.CellTheme == ObjectTheme.Bridge)
+							if(cell.NeighbourW.CellTheme == ObjectTheme.Bridge)
 							{
 								go = LR.Bridge_ITileBroken;
 								quartenion = Quaternion.Euler(0f,270f,0f);
 							}
 							
-							if(cell.NeighbourE.CellTheme == ObjectTheme.Stone)
+							if(cell.NeighbourW.CellTheme == ObjectTheme.Stone)
 							{
 								go = LR.Bridge2Stone_ITile;
 								quartenion = Quaternion.Euler(0f,90f,0f);

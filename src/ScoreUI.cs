@@ -54,6 +54,9 @@ public class ScoreUI : MonoBehaviour {
 		StartCoroutine("getscore");
 		currentDate=DateTime.Now;
 		TotalDaysInMonth=DateTime.DaysInMonth(currentDate.Year,currentDate.Month);
+		obj_myWorldRanking = GameObject.Find ("MyWorldRanking");
+		obj_topTenPlayers = GameObject.Find ("Top10Players");
+		NoticeBoardText=GameObject.Find("NoticeBoardText");
 		if(!NGUITools.GetActive(NoticeBoardText)){
 			NGUITools.SetActive(NoticeBoardText,true);
 		}
@@ -65,12 +68,9 @@ public class ScoreUI : MonoBehaviour {
 		}
 	}
 	void Start(){
-		obj_myWorldRanking = GameObject.Find ("MyWorldRanking");
-		obj_topTenPlayers = GameObject.Find ("Top10Players");
 		obj_MonthBar=GameObject.Find("MonthSprite");
 		obj_TodayBar=GameObject.Find("TodaySprite");
 		obj_WeekBar=GameObject.Find("WeekSprite");
-		NoticeBoardText=GameObject.Find("NoticeBoardText");
 		NoticeBoardText.GetComponent<UILabel>().text="Loading Data.";
 		ScoreView=GameObject.Find("Score View");
 		StartCoroutine("WaitForServerResponse");
@@ -416,7 +416,7 @@ public class ScoreUI : MonoBehaviour {
 						if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 							changeDate=DateTime.Parse(word[7].ToString());
 						}
-						TimeSpan cal=currentDate.Subtract(changeDate);
+						TimeSpan cal=currentDate.Subtract(changeDate.Date);
 						check_caldays=cal.Days.ToString();
 						if(Convert.ToInt32(check_caldays)==0){
 							showtoday_worldranking=true;
@@ -485,7 +485,7 @@ public class ScoreUI : MonoBehaviour {
 			if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 				changeDate=DateTime.Parse(word[7].ToString());
 			}
-			TimeSpan cal=currentDate.Subtract(changeDate);
+			TimeSpan cal=currentDate.Subtract(changeDate.Date);
 			caldays=cal.Days.ToString();
 			if(Convert.ToInt32(caldays)==0 && Convert.ToInt32(check_caldays)==0){
 				i++;
@@ -517,7 +517,7 @@ public class ScoreUI : MonoBehaviour {
 				if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 					changeDate=DateTime.Parse(word[7].ToString());
 				}
-				TimeSpan cal=currentDate.Subtract(changeDate);
+				TimeSpan cal=currentDate.Subtract(changeDate.Date);
 				caldays=cal.Days.ToString();
 				if(Convert.ToInt32(caldays)==0){
 					Icon = GameObject.Find("Icon_" + i);
@@ -577,7 +577,7 @@ public class ScoreUI : MonoBehaviour {
 						if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 							changeDate=DateTime.Parse(word[7].ToString());
 						}
-						TimeSpan cal=currentDate.Subtract(changeDate);
+						TimeSpan cal=currentDate.Subtract(changeDate.Date);
 						check_caldays=cal.Days.ToString();
 						CalculateStartPoint(currentDate);
 						if(Convert.ToInt32(check_caldays)>=StartPoint && Convert.ToInt32(check_caldays)<=Endpoint){
@@ -647,7 +647,7 @@ public class ScoreUI : MonoBehaviour {
 			if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 				changeDate=DateTime.Parse(word[7].ToString());
 			}
-			TimeSpan cal=currentDate.Subtract(changeDate);
+			TimeSpan cal=currentDate.Subtract(changeDate.Date);
 			caldays=cal.Days.ToString();
 			if(Convert.ToInt32(caldays)>=StartPoint && Convert.ToInt32(caldays)<=Endpoint && ShowDataWeek==true)
 			{
@@ -679,10 +679,9 @@ public class ScoreUI : MonoBehaviour {
 				if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 					changeDate=DateTime.Parse(word[7].ToString());
 				}
-				TimeSpan cal=currentDate.Subtract(changeDate);
+				TimeSpan cal=currentDate.Subtract(changeDate.Date);
 				caldays=cal.Days.ToString();
-				StartPoint=0;
-				Endpoint=7;
+				CalculateStartPoint(currentDate);
 				if(Convert.ToInt32(caldays)>=StartPoint && Convert.ToInt32(caldays)<=Endpoint){
 					if((changeDate.Month).Equals(currentDate.Month)){
 						Icon = GameObject.Find("Icon_" + i);
@@ -741,7 +740,7 @@ public class ScoreUI : MonoBehaviour {
 						if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 							changeDate=DateTime.Parse(word[7].ToString());
 						}
-						TimeSpan cal=currentDate.Subtract(changeDate);
+						TimeSpan cal=currentDate.Subtract(changeDate.Date);
 						check_caldays=cal.Days.ToString();
 						if(Convert.ToInt32(check_caldays)>=0 && Convert.ToInt32(check_caldays)<TotalDaysInMonth){
 							if((changeDate.Month).Equals(currentDate.Month)){
@@ -812,7 +811,7 @@ public class ScoreUI : MonoBehaviour {
 			if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 				changeDate=DateTime.Parse(word[7].ToString());
 			}
-			TimeSpan cal=currentDate.Subtract(changeDate);
+			TimeSpan cal=currentDate.Subtract(changeDate.Date);
 			caldays=cal.Days.ToString();
 			if(Convert.ToInt32(caldays)>=0 && Convert.ToInt32(caldays)<TotalDaysInMonth)
 			{
@@ -845,7 +844,7 @@ public class ScoreUI : MonoBehaviour {
 				if(DateTime.TryParse(word[7].ToString(),out changeDate)){
 					changeDate=DateTime.Parse(word[7].ToString());
 				}
-				TimeSpan cal=currentDate.Subtract(changeDate);
+				TimeSpan cal=currentDate.Subtract(changeDate.Date);
 				caldays=cal.Days.ToString();
 				if(Convert.ToInt32(caldays)>=0 && Convert.ToInt32(caldays)<TotalDaysInMonth){
 					if((changeDate.Month).Equals(currentDate.Month)){

@@ -60,6 +60,7 @@ public class SubmitScoreUI : MonoBehaviour {
 			PlayerPrefs.SetString("ScoreId",TotalScore.ToString());
 		}
 		if(TotalScore>Convert.ToInt32(PlayerPrefs.GetString("ScoreId"))){
+			PlayerPrefs.SetString("ScoreId",TotalScore.ToString());
 			NGUITools.SetActive(HighScore,true);
 			NGUITools.SetActive(Panel_GameOver,true);
 		}else{

@@ -49,7 +49,7 @@ public class GameOverTests : PlayTest
 		Start("GameOver");
 		Run("wait 1");
 		Assert.Equal(score.ToString(), Label("ScoreLabel"));
-		Assert.Equal(best ?? score.ToString(), PlayerPrefs.GetString("ScoreId"));
+		Assert.Equal(high ? score.ToString() : best ?? score.ToString(), PlayerPrefs.GetString("ScoreId"));
 		Assert.Equal(high, Shown("HighScore"));
 		Assert.Equal(submit, Shown("Panel_SubmitBoard"));
 		Assert.Equal(!submit, Shown("Panel_GameOverScreen"));

@@ -93,8 +93,11 @@ public class SaveMeTests : PlayTest
 		Run("wait 6");
 		Die(Type.DuckObstacle);
 		FreeRunPlay.CellInfo old = run.m_cells[0];
+		GameObject shield = new GameObject("Shield");
+		old.m_shields.Add(shield);
 		Run("send OnTryAgain", "wait 0.1");
 		Assert.DoesNotContain(old, run.m_cells);
+		Assert.True(shield == null);
 		Assert.Equal(13, run.m_cells.Count);
 		Assert.Equal(0f, run.m_cells[0].CellPosition.z);
 		Assert.True(Runner != null);

@@ -26,9 +26,9 @@ public class ScoreBoardTests : PlayTest, IDisposable
 
 	public void Dispose() { server.Stop(); }
 
-	static string Record(int score, string name, string uid, int daysAgo)
+	static string Record(int score, string name, string uid, double daysAgo)
 	{
-		return score + "##" + name + "##3##2##" + uid + "##IN##India##" + DateTime.Now.AddMinutes(-1).AddDays(-daysAgo).ToString("yyyy-MM-dd HH:mm:ss");
+		return score + "##" + name + "##3##2##" + uid + "##IN##India##" + DateTime.Today.AddDays(-daysAgo).ToString("yyyy-MM-dd HH:mm:ss");
 	}
 
 	void Open(IEnumerable<string> records)
@@ -93,9 +93,9 @@ public class ScoreBoardTests : PlayTest, IDisposable
 	}
 
 	[Fact]
-	public void No_record_of_mine_today_an_empty_board_or_no_server_say_so()
+	public void No_record_of_mine_today_even_late_yesterday_an_empty_board_or_no_server_say_so()
 	{
-		Open(new[] { Record(3000, "Other", "o", 0), Record(2000, "Me", Me, 3) });
+		Open(new[] { Record(3000, "Other", "o", 0), Record(2000, "Me", Me, 0.001) });
 		Assert.Equal("No Record Found", Notice());
 		Assert.Empty(Names());
 		Open(new string[0]);
