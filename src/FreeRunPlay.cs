@@ -439,7 +439,7 @@ int Currentcounter,Endcounter;
 		
 		MagnetPowerPrefab.transform.localRotation=m_player.transform.rotation;
 		animator.SetFloat("Speed",5.5f,0.1f,Time.deltaTime);
-		m_playerCell = (FreeRunPlay.CellInfo)this.m_cells[0];
+		m_playerCell = this.m_cells[0];
 		m_playerDirection = FreeRunPlay.ObjectDirection.North;
 		m_playerNextDirection = FreeRunPlay.ObjectDirection.North;
 		m_previousCellDirection = FreeRunPlay.ObjectDirection.North;
@@ -733,7 +733,7 @@ int Currentcounter,Endcounter;
 		MagnetPowerPrefab.transform.localRotation=m_player.transform.rotation;
 		animator.SetFloat("Speed",5.5f,0.1f,Time.deltaTime);
 		
-		m_playerCell = (FreeRunPlay.CellInfo)this.m_cells[0];
+		m_playerCell = this.m_cells[0];
 		m_playerDirection = FreeRunPlay.ObjectDirection.North;
 		m_playerNextDirection = FreeRunPlay.ObjectDirection.North;
 		m_previousCellDirection = FreeRunPlay.ObjectDirection.North;
@@ -860,7 +860,7 @@ int Currentcounter,Endcounter;
 			if (this.m_stumble > 0f)
 			{
 				this.m_stumble -= Time.deltaTime * 2f;
-				Camera.mainCamera.transform.Rotate(Vector3.up, UnityEngine.Random.Range((float)(this.m_stumble * -5f), (float)(this.m_stumble * 5f)));
+				Camera.mainCamera.transform.Rotate(Vector3.up, UnityEngine.Random.Range(this.m_stumble * -5f, this.m_stumble * 5f));
 			}
 			this.m_playerTimer += Time.deltaTime * (this.m_stumble > 0f ? this.m_playerRunSpeed : this.m_playerRunSpeed);
 					if (this.m_distanceRunBest < this.m_distanceRun)
@@ -1095,7 +1095,7 @@ int Currentcounter,Endcounter;
 							{
 								for(int i = num + 1; i < this.m_cells.Count; i++)
 								{
-									FreeRunPlay.CellInfo cellInfo = (FreeRunPlay.CellInfo) this.m_cells[i];
+									FreeRunPlay.CellInfo cellInfo = this.m_cells[i];
 								
 					                cellInfo.CellTheme=(cellInfo.CellTheme==ObjectTheme.Stone)? ObjectTheme.Bridge:ObjectTheme.Stone;
 									
@@ -1137,7 +1137,7 @@ int Currentcounter,Endcounter;
 							{
 								for(int i = num + 1; i < this.m_cells.Count; i++)
 								{
-									FreeRunPlay.CellInfo cellInfo = (FreeRunPlay.CellInfo) this.m_cells[i];
+									FreeRunPlay.CellInfo cellInfo = this.m_cells[i];
 								
 					                cellInfo.CellTheme=(cellInfo.CellTheme==ObjectTheme.Stone)? ObjectTheme.Bridge:ObjectTheme.Stone;
 				                    cellInfo.CellPosition.y = (cellInfo.CellTheme==ObjectTheme.Stone)?m_tileBaseHeightStone:m_tileBaseHeightBridge;
@@ -1284,7 +1284,7 @@ int Currentcounter,Endcounter;
 	{
 			if(UnityEngine.Random.Range(0f,1f) > 0.25f)
 			{
-				float num = (float) UnityEngine.Random.Range(-1,2);
+				float num = UnityEngine.Random.Range(-1,2);
 				if(cell.CellType == FreeRunPlay.ObjectType.LedgeLeft && cell.CellDirection == FreeRunPlay.ObjectDirection.North)
 				{
 					num = -1f;
@@ -1343,7 +1343,7 @@ int Currentcounter,Endcounter;
 						}
 					}
 					
-					GameObject gameObject = (GameObject)Instantiate(LR.GoldCoin,position + edgePush,Quaternion.Euler(90f,(float)360/(i+0.5f),0f));
+					GameObject gameObject = (GameObject)Instantiate(LR.GoldCoin,position + edgePush,Quaternion.Euler(90f,360/(i+0.5f),0f));
 					if(m_distanceRun < 1000){
 							gameObject.renderer.material.mainTexture = LR.YellowTexture;
 					}else if(m_distanceRun >= 1000 && m_distanceRun < 2000) {
