@@ -966,35 +966,35 @@ int Currentcounter,Endcounter;
 				}
 					this.m_player.transform.rotation = Quaternion.Euler((this.m_playerSlide > 0f ? -70f : 0f), (this.m_playerDirection == FreeRunPlay.ObjectDirection.North?0:this.m_playerDirection == FreeRunPlay.ObjectDirection.South?180:this.m_playerDirection == FreeRunPlay.ObjectDirection.East?90:270), 0f);
 				MagnetPowerPrefab.transform.localRotation=m_player.transform.rotation;
-				Vector3 vector = this.m_playerCell.CellPosition;
-					float num1 = m_playerTimer * m_cellSpacing - m_cellSpacing / 2f;
+				Vector3 position = this.m_playerCell.CellPosition;
+					float offset = m_playerTimer * m_cellSpacing - m_cellSpacing / 2f;
 					switch (m_playerDirection)
 					{
 						case FreeRunPlay.ObjectDirection.North:
-							vector.z += num1;
+							position.z += offset;
 							break;
 						case FreeRunPlay.ObjectDirection.South:
-							vector.z -= num1;
+							position.z -= offset;
 							break;
 						case FreeRunPlay.ObjectDirection.East:
-							vector.x += num1;
+							position.x += offset;
 							break;
 						case FreeRunPlay.ObjectDirection.West:
-							vector.x -= num1;
+							position.x -= offset;
 							break;
 					}
-				vector.y = m_playerBaseHeight;
+				position.y = m_playerBaseHeight;
 				if (this.m_playerJump > -1f)
 				{
 					this.m_playerJump -= Time.deltaTime * (m_playerRunSpeed * 3.5f);
 					this.m_playerYvel += this.m_playerJump;
-					vector.y += this.m_playerYvel * 0.05f;
+					position.y += this.m_playerYvel * 0.05f;
 				}
 				if (this.m_playerSlide > 0f)
 				{
 					this.m_playerSlide -= Time.deltaTime * (m_playerRunSpeed * 1.5f);
 				}
-				m_player.transform.position = vector;
+				m_player.transform.position = position;
 				if(!isPauseClick)
 				{
 					this.m_tilt += Input.acceleration.x * 0.5f;
@@ -1058,21 +1058,21 @@ int Currentcounter,Endcounter;
 	
 	private void CreateCells()
 	{
-		FreeRunPlay.CellInfo item = new FreeRunPlay.CellInfo(Vector3.zero, FreeRunPlay.ObjectDirection.North, FreeRunPlay.ObjectType.Run);
-		item.CellPosition.y = m_tileBaseHeightStone;
-		this.m_cells.Add(item);
+		FreeRunPlay.CellInfo firstCell = new FreeRunPlay.CellInfo(Vector3.zero, FreeRunPlay.ObjectDirection.North, FreeRunPlay.ObjectType.Run);
+		firstCell.CellPosition.y = m_tileBaseHeightStone;
+		this.m_cells.Add(firstCell);
 		
-		GameObject gameObject = (GameObject)Instantiate(LR.Stone_ITile,item.CellPosition,Quaternion.identity);
-		gameObject.transform.parent = base.transform;
-		item.CellModel = gameObject;
+		GameObject tile = (GameObject)Instantiate(LR.Stone_ITile,firstCell.CellPosition,Quaternion.identity);
+		tile.transform.parent = base.transform;
+		firstCell.CellModel = tile;
 		this.CreateNewCellsIfNeeded(true);
 	}
 	
 	private void CreateObstacle(FreeRunPlay.CellInfo cell)
 	{
-		int num = this.m_cells.IndexOf(cell);
+		int index = this.m_cells.IndexOf(cell);
 		
-		if(num % 2 != 0)
+		if(index % 2 != 0)
 		{
 			return;
 		}
@@ -1085,15 +1085,14 @@ int Currentcounter,Endcounter;
 				{		
 					if((cell.NeighbourN.CellDirection == cell.CellDirection && cell.NeighbourS.CellDirection == cell.CellDirection) && UnityEngine.Random.Range(0f,1f) > 0.1f)
 					{	
-						int num2 = UnityEngine.Random.Range(0,4);
-						switch(num2)
+						switch(UnityEngine.Random.Range(0,4))
 						{
 							case 0:
 							{
 							cell.CellType = FreeRunPlay.ObjectType.JumpGap;
 							if(UnityEngine.Random.Range(0f,1f) > 0.5f)
 							{
-								for(int i = num + 1; i < this.m_cells.Count; i++)
+								for(int i = index + 1; i < this.m_cells.Count; i++)
 								{
 									FreeRunPlay.CellInfo cellInfo = this.m_cells[i];
 								
@@ -1127,15 +1126,14 @@ int Currentcounter,Endcounter;
 				{
 					if((cell.NeighbourE.CellDirection == cell.CellDirection && cell.NeighbourW.CellDirection == cell.CellDirection) && UnityEngine.Random.Range(0f,1f) > 0.1f)
 					{
-						int num2 = UnityEngine.Random.Range(0,4);
-						switch(num2)
+						switch(UnityEngine.Random.Range(0,4))
 						{
 						case 0:
 							cell.CellType = FreeRunPlay.ObjectType.JumpGap;
 							
 							if(UnityEngine.Random.Range(0f,1f) > 0.5f)
 							{
-								for(int i = num + 1; i < this.m_cells.Count; i++)
+								for(int i = index + 1; i < this.m_cells.Count; i++)
 								{
 									FreeRunPlay.CellInfo cellInfo = this.m_cells[i];
 								
@@ -1232,8 +1230,8 @@ int Currentcounter,Endcounter;
 			}
 			if (canCreateArch)
 			{
-				GameObject gameObject = (GameObject)Instantiate(LR.Arch,pos,quaternion);
-				cell.m_deco.Add(gameObject);
+				GameObject arch = (GameObject)Instantiate(LR.Arch,pos,quaternion);
+				cell.m_deco.Add(arch);
 			}
 		}
 	}
@@ -1244,17 +1242,17 @@ int Currentcounter,Endcounter;
 		{
 			if(!this.isCornerCell(cell))
 			{
-				GameObject gameObject=null;
+				GameObject magnet=null;
 				if((cell.CellDirection == FreeRunPlay.ObjectDirection.North || cell.CellDirection == FreeRunPlay.ObjectDirection.South))
 				{
-				    gameObject= (GameObject)Instantiate(LR.Magnet, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1.1f:1.1f), Quaternion.Euler(0f,0f,0f));
+				    magnet= (GameObject)Instantiate(LR.Magnet, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1.1f:1.1f), Quaternion.Euler(0f,0f,0f));
 				}
 				else
 				{
-					gameObject= (GameObject)Instantiate(LR.Magnet, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1.1f:1.1f), Quaternion.Euler(0f,270f,0f));
+					magnet= (GameObject)Instantiate(LR.Magnet, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1.1f:1.1f), Quaternion.Euler(0f,270f,0f));
 				}
 				
-				cell.m_magneets.Add(gameObject);
+				cell.m_magneets.Add(magnet);
 			}
 		}
 	}
@@ -1265,17 +1263,17 @@ int Currentcounter,Endcounter;
 		{
 			if(!this.isCornerCell(cell))
 			{
-				GameObject gameObject=null;
+				GameObject shield=null;
 				if((cell.CellDirection == FreeRunPlay.ObjectDirection.North || cell.CellDirection == FreeRunPlay.ObjectDirection.South))
 				{
-					gameObject = (GameObject)Instantiate(LR.Shield, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1f:1f), Quaternion.identity);
+					shield = (GameObject)Instantiate(LR.Shield, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1f:1f), Quaternion.identity);
 				}
 				else
 				{
-					gameObject= (GameObject)Instantiate(LR.Shield, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1f:1f), Quaternion.Euler(0f,90f,0f));
+					shield= (GameObject)Instantiate(LR.Shield, cell.CellPosition + Vector3.up * (cell.CellTheme==ObjectTheme.Stone?1f:1f), Quaternion.Euler(0f,90f,0f));
 				}
 				
-				cell.m_shields.Add(gameObject);
+				cell.m_shields.Add(shield);
 			}
 		}
 	}
@@ -1284,50 +1282,50 @@ int Currentcounter,Endcounter;
 	{
 			if(UnityEngine.Random.Range(0f,1f) > 0.25f)
 			{
-				float num = UnityEngine.Random.Range(-1,2);
+				float lane = UnityEngine.Random.Range(-1,2);
 				if(cell.CellType == FreeRunPlay.ObjectType.LedgeLeft && cell.CellDirection == FreeRunPlay.ObjectDirection.North)
 				{
-					num = -1f;
+					lane = -1f;
 				}
 				if(cell.CellType == FreeRunPlay.ObjectType.LedgeRight && cell.CellDirection == FreeRunPlay.ObjectDirection.North)
 				{
-					num = 1f;
+					lane = 1f;
 				}
 				if(cell.CellType == FreeRunPlay.ObjectType.LedgeLeft && cell.CellDirection == FreeRunPlay.ObjectDirection.East)
 				{
-					num = 1f;
+					lane = 1f;
 				}
 				if(cell.CellType == FreeRunPlay.ObjectType.LedgeRight && cell.CellDirection == FreeRunPlay.ObjectDirection.East)
 				{
-					num = -1f;
+					lane = -1f;
 				}
 				Vector3 edgePush = Vector3.zero;
 				if(cell.CellDirection == FreeRunPlay.ObjectDirection.North || cell.CellDirection == FreeRunPlay.ObjectDirection.South)
 				{
-					edgePush.x = num * 0.3f;
+					edgePush.x = lane * 0.3f;
 				}
 				if(cell.CellDirection == FreeRunPlay.ObjectDirection.East || cell.CellDirection == FreeRunPlay.ObjectDirection.West)
 				{
-					edgePush.z = num * 0.3f;
+					edgePush.z = lane * 0.3f;
 				}
 				for(float i = 0.5f; i < 1f; i += 0.1f)
 				{
 					Vector3 position = cell.CellPosition;
 					position.y = this.m_coinHeight;
-					float num2 = i * this.m_cellSpacing - this.m_cellSpacing / 2f;
+					float offset = i * this.m_cellSpacing - this.m_cellSpacing / 2f;
 					switch(cell.CellDirection)
 					{
 					case FreeRunPlay.ObjectDirection.North:
-						position.z += num2;
+						position.z += offset;
 						break;
 					case FreeRunPlay.ObjectDirection.South:
-						position.z -= num2;
+						position.z -= offset;
 						break;
 					case FreeRunPlay.ObjectDirection.East:
-						position.x += num2;
+						position.x += offset;
 						break;
 					case FreeRunPlay.ObjectDirection.West:
-						position.x -= num2;
+						position.x -= offset;
 						break;
 					}
 					if(cell.CellType == FreeRunPlay.ObjectType.JumpGap || cell.CellType == FreeRunPlay.ObjectType.JumpObstacle)
@@ -1343,9 +1341,9 @@ int Currentcounter,Endcounter;
 						}
 					}
 					
-					GameObject gameObject = (GameObject)Instantiate(LR.GoldCoin,position + edgePush,Quaternion.Euler(90f,360/(i+0.5f),0f));
+					GameObject coin = (GameObject)Instantiate(LR.GoldCoin,position + edgePush,Quaternion.Euler(90f,360/(i+0.5f),0f));
 					if(m_distanceRun < 1000){
-							gameObject.renderer.material.mainTexture = LR.YellowTexture;
+							coin.renderer.material.mainTexture = LR.YellowTexture;
 					}else if(m_distanceRun >= 1000 && m_distanceRun < 2000) {
 						if(CoinValue<1)
 						{
@@ -1353,7 +1351,7 @@ int Currentcounter,Endcounter;
 						}else{
 							CoinValue=0;
 						}
-						gameObject.renderer.material.mainTexture=(CoinValue == 0)?LR.YellowTexture:LR.RedTexture;
+						coin.renderer.material.mainTexture=(CoinValue == 0)?LR.YellowTexture:LR.RedTexture;
 						
 					}else if(m_distanceRun >= 2000){
 						if(CoinValue<2)
@@ -1363,13 +1361,13 @@ int Currentcounter,Endcounter;
 							CoinValue=0;
 						}
 						if(CoinValue==0)
-							gameObject.renderer.material.mainTexture = LR.YellowTexture;
+							coin.renderer.material.mainTexture = LR.YellowTexture;
 						else if(CoinValue==1)
-							gameObject.renderer.material.mainTexture = LR.RedTexture;
+							coin.renderer.material.mainTexture = LR.RedTexture;
 						else
-							gameObject.renderer.material.mainTexture = LR.BlueTexture;
+							coin.renderer.material.mainTexture = LR.BlueTexture;
 					}
-					cell.m_coins.Add(gameObject);
+					cell.m_coins.Add(coin);
 				}
 			}
 	}
@@ -1381,10 +1379,9 @@ int Currentcounter,Endcounter;
 			return false;
 		}
 		FreeRunPlay.CellInfo cellInfo = new FreeRunPlay.CellInfo(Vector3.zero, FreeRunPlay.ObjectDirection.North, FreeRunPlay.ObjectType.Run);
-		FreeRunPlay.CellInfo cellInfo1 = previous;
-		Vector3 cellPosition = cellInfo1.CellPosition;
+		Vector3 cellPosition = previous.CellPosition;
 		cellPosition.y = cellInfo.CellTheme==ObjectTheme.Stone?m_tileBaseHeightStone:m_tileBaseHeightBridge;
-		switch(cellInfo1.CellDirection)
+		switch(previous.CellDirection)
 		{
 		case FreeRunPlay.ObjectDirection.North:
 			cellPosition.z += this.m_cellSpacing;
@@ -1400,57 +1397,56 @@ int Currentcounter,Endcounter;
 			break;
 		}
 		cellInfo.CellPosition = cellPosition;
-		cellInfo.CellDirection = cellInfo1.CellDirection;
+		cellInfo.CellDirection = previous.CellDirection;
 		if(FreeRunMainMenu.StartCellsStraight >= 8)
 		{
-			bool flag;
+			bool turn;
 			if (cellCount > 2)
 			{
-				flag = (UnityEngine.Random.Range(0f, 1f) > 0.65f);
+				turn = (UnityEngine.Random.Range(0f, 1f) > 0.65f);
 			} else
 			{
-				flag = false;
+				turn = false;
 			}
-			bool flag1 = flag;
-			if (flag1)
+			if (turn)
 			{
-				float single = (m_lastTurnDir < 0f ? -0.5f : 0.5f);
+				float turnDir = (m_lastTurnDir < 0f ? -0.5f : 0.5f);
 				this.m_lastTurnDir *= -1f;
 				switch(cellInfo.CellDirection)
 				{
 				case FreeRunPlay.ObjectDirection.North:
-					cellInfo.CellDirection = (single < 0f ? FreeRunPlay.ObjectDirection.West : FreeRunPlay.ObjectDirection.East);
+					cellInfo.CellDirection = (turnDir < 0f ? FreeRunPlay.ObjectDirection.West : FreeRunPlay.ObjectDirection.East);
 					break;
 				case FreeRunPlay.ObjectDirection.South:
-					cellInfo.CellDirection = (single < 0f ? FreeRunPlay.ObjectDirection.East : FreeRunPlay.ObjectDirection.West);
+					cellInfo.CellDirection = (turnDir < 0f ? FreeRunPlay.ObjectDirection.East : FreeRunPlay.ObjectDirection.West);
 					break;
 				case FreeRunPlay.ObjectDirection.East:
-					cellInfo.CellDirection = (single < 0f ? FreeRunPlay.ObjectDirection.North : FreeRunPlay.ObjectDirection.South);
+					cellInfo.CellDirection = (turnDir < 0f ? FreeRunPlay.ObjectDirection.North : FreeRunPlay.ObjectDirection.South);
 					break;
 				case FreeRunPlay.ObjectDirection.West:
-					cellInfo.CellDirection = (single < 0f ? FreeRunPlay.ObjectDirection.South : FreeRunPlay.ObjectDirection.North);
+					cellInfo.CellDirection = (turnDir < 0f ? FreeRunPlay.ObjectDirection.South : FreeRunPlay.ObjectDirection.North);
 					break;
 				}
 			}
 		}
-		if(cellInfo1.CellDirection == FreeRunPlay.ObjectDirection.North)
+		if(previous.CellDirection == FreeRunPlay.ObjectDirection.North)
 		{
-			cellInfo1.NeighbourN = cellInfo;
+			previous.NeighbourN = cellInfo;
 			cellInfo.NeighbourS = previous;
 		}
-		if(cellInfo1.CellDirection == FreeRunPlay.ObjectDirection.South)
+		if(previous.CellDirection == FreeRunPlay.ObjectDirection.South)
 		{
-			cellInfo1.NeighbourS = cellInfo;
+			previous.NeighbourS = cellInfo;
 			cellInfo.NeighbourN = previous;
 		}
-		if(cellInfo1.CellDirection == FreeRunPlay.ObjectDirection.East)
+		if(previous.CellDirection == FreeRunPlay.ObjectDirection.East)
 		{
-			cellInfo1.NeighbourE = cellInfo;
+			previous.NeighbourE = cellInfo;
 			cellInfo.NeighbourW = previous;
 		}
-		if(cellInfo1.CellDirection == FreeRunPlay.ObjectDirection.West)
+		if(previous.CellDirection == FreeRunPlay.ObjectDirection.West)
 		{
-			cellInfo1.NeighbourW = cellInfo;
+			previous.NeighbourW = cellInfo;
 			cellInfo.NeighbourE = previous;
 		}
 		this.m_cells.Add(cellInfo);
@@ -2221,11 +2217,11 @@ int Currentcounter,Endcounter;
 		}
 		if(go != null)
 		{
-			GameObject gameObject = (GameObject)Instantiate(go,cell.CellPosition,quartenion);
-			gameObject.transform.parent = base.transform;
+			GameObject model = (GameObject)Instantiate(go,cell.CellPosition,quartenion);
+			model.transform.parent = base.transform;
 			if(FreeRunMainMenu.StartCellsStraight<20)
 				FreeRunMainMenu.StartCellsStraight++;
-			cell.CellModel = gameObject;
+			cell.CellModel = model;
 		}
 	}
 	
