@@ -118,7 +118,7 @@ public class FreeRunPlay : MonoBehaviour
 	private float m_resetTimer;
 	
 	private Animator animator;
-	private Animator animator1;
+	private Animator ragDollAnimator;
 	
 	List<int> TutorialArray = new List<int>();
 	public static bool isTutorialStart=false;
@@ -133,7 +133,7 @@ public class FreeRunPlay : MonoBehaviour
 	GameObject WatchVideo_Prompt;
 	bool tilt=false;
 	bool ispromt;
-	private GameObject MagnetPowerPrefab;
+	private GameObject ShieldEffect;
 	private bool IsMagnetValue;
 	private int MagnetTime;
 	public static bool isMagnetHandle;
@@ -431,13 +431,13 @@ int Currentcounter,Endcounter;
 	public void GameStart()
 	{
 		m_player = (GameObject)Instantiate(LR.playerPrefab);
-		MagnetPowerPrefab=GameObject.Find("ShieldEffectSubtleGold");
-		MagnetPowerPrefab.SetActive(false);
+		ShieldEffect=GameObject.Find("ShieldEffectSubtleGold");
+		ShieldEffect.SetActive(false);
 		
 		animator = m_player.GetComponent<Animator>();
 		m_playerRunSpeed=m_playerRunSpeedStart;
 		
-		MagnetPowerPrefab.transform.localRotation=m_player.transform.rotation;
+		ShieldEffect.transform.localRotation=m_player.transform.rotation;
 		animator.SetFloat("Speed",5.5f,0.1f,Time.deltaTime);
 		m_playerCell = this.m_cells[0];
 		m_playerDirection = FreeRunPlay.ObjectDirection.North;
@@ -641,8 +641,8 @@ int Currentcounter,Endcounter;
 		}
 		for(int i = 0; i < this.m_cells.Count; i++)
 		{
-			var checkMagnetcount=m_cells[i].m_shields.Count;
-			for(int j = checkMagnetcount - 1;j >= 0;j--)
+			var checkShieldcount=m_cells[i].m_shields.Count;
+			for(int j = checkShieldcount - 1;j >= 0;j--)
 			{
 				if(Vector3.Distance(this.m_cells[i].m_shields[j].transform.position, m_player.transform.position) < 0.32f)
 				{
@@ -650,7 +650,7 @@ int Currentcounter,Endcounter;
 					if(ShieldTime==0)
 					{
 						StartCoroutine("ShieldBarDecrease");
-						MagnetPowerPrefab.SetActive(true);
+						ShieldEffect.SetActive(true);
 						FreeRunMainMenu.TotalShields++;
 					}
 					ShieldTime+=10;
@@ -706,7 +706,7 @@ int Currentcounter,Endcounter;
 			IsShieldValue=false;
 			if(m_player != null)
 			{
-				MagnetPowerPrefab.SetActive(false);
+				ShieldEffect.SetActive(false);
 			}
 			StopCoroutine("ShieldBarDecrease");
 		}else{
@@ -714,7 +714,7 @@ int Currentcounter,Endcounter;
 			
 			if(m_player != null)
 			{
-				MagnetPowerPrefab.SetActive(false);
+				ShieldEffect.SetActive(false);
 			}
 			StopCoroutine("ShieldBarDecrease");
 		}
@@ -724,13 +724,13 @@ int Currentcounter,Endcounter;
 	private void CreatePlayer()
 	{
 		m_player = (GameObject)Instantiate(LR.playerPrefab);
-		MagnetPowerPrefab=GameObject.Find("ShieldEffectSubtleGold");
-		MagnetPowerPrefab.SetActive(false);
+		ShieldEffect=GameObject.Find("ShieldEffectSubtleGold");
+		ShieldEffect.SetActive(false);
 		
 		animator = m_player.GetComponent<Animator>();
 		m_playerRunSpeed=m_playerRunSpeedStart;
 		
-		MagnetPowerPrefab.transform.localRotation=m_player.transform.rotation;
+		ShieldEffect.transform.localRotation=m_player.transform.rotation;
 		animator.SetFloat("Speed",5.5f,0.1f,Time.deltaTime);
 		
 		m_playerCell = this.m_cells[0];
@@ -918,28 +918,28 @@ int Currentcounter,Endcounter;
 						{
 							if((this.m_playerSlide <= 0f) && (this.m_playerJump <= -1f))
 								this.m_player.transform.Translate(Vector3.up * 0.1f);
-							PlayerDead(true,false,LR.fallAudio_1,false);
+							PlayerDead(true,false,LR.fallAudio,false);
 						}
 					}
 					if (((this.m_playerCell.CellType == FreeRunPlay.ObjectType.JumpObstacle) && (this.m_playerJump <= -1f)) && (((this.m_playerTimer >= 0.45f) && (this.m_playerTimer <= 0.55f)) && (this.m_stumble <= 0f)))
 					{
-						PlayerDead( true ,false,LR.fallAudio_1,false);
+						PlayerDead( true ,false,LR.fallAudio,false);
 					}
 					if (((this.m_playerCell.CellType == FreeRunPlay.ObjectType.LedgeLeft) && (this.m_tilt >= -0.05f)) && (((this.m_playerTimer >= 0.3f) && (this.m_playerTimer <= 0.6f)) && (this.m_playerJump <= -1f)))
 					{
-						PlayerDead( false ,false,LR.fallAudio_1,false);
+						PlayerDead( false ,false,LR.fallAudio,false);
 					}
 					if (((this.m_playerCell.CellType == FreeRunPlay.ObjectType.LedgeRight) && (this.m_tilt <= 0.05f)) && (((this.m_playerTimer >= 0.3f) && (this.m_playerTimer <= 0.6f)) && (this.m_playerJump <= -1f)))
 					{
-						PlayerDead( false ,false,LR.fallAudio_1,false);
+						PlayerDead( false ,false,LR.fallAudio,false);
 					}
 					if (((this.m_playerCell.CellType == FreeRunPlay.ObjectType.JumpGap) && (this.m_playerJump <= -1f)) && ((this.m_playerTimer > 0.3f) && (this.m_playerTimer < 0.7f)))
 					{
 						if (this.m_playerTimer < 0.4f) {
-							PlayerDead( false ,false,LR.fallAudio_1,true);
+							PlayerDead( false ,false,LR.fallAudio,true);
 						}
 						if (this.m_playerTimer >= 0.4f) {
-							PlayerDead( false ,false,LR.fallAudio_1,true);
+							PlayerDead( false ,false,LR.fallAudio,true);
 						}
 					}
 				}
@@ -958,14 +958,14 @@ int Currentcounter,Endcounter;
 					{
 							if (this.m_playerJump > -1f)
 							{
-								PlayerDead( true ,false,LR.fallAudio_1,false);
+								PlayerDead( true ,false,LR.fallAudio,false);
 							} else {
-								PlayerDead( false ,false,LR.fallAudio_1,false);
+								PlayerDead( false ,false,LR.fallAudio,false);
 							}
 					}
 				}
 					this.m_player.transform.rotation = Quaternion.Euler((this.m_playerSlide > 0f ? -70f : 0f), (this.m_playerDirection == FreeRunPlay.ObjectDirection.North?0:this.m_playerDirection == FreeRunPlay.ObjectDirection.South?180:this.m_playerDirection == FreeRunPlay.ObjectDirection.East?90:270), 0f);
-				MagnetPowerPrefab.transform.localRotation=m_player.transform.rotation;
+				ShieldEffect.transform.localRotation=m_player.transform.rotation;
 				Vector3 position = this.m_playerCell.CellPosition;
 					float offset = m_playerTimer * m_cellSpacing - m_cellSpacing / 2f;
 					switch (m_playerDirection)
@@ -1002,7 +1002,7 @@ int Currentcounter,Endcounter;
 					this.m_tilt = Mathf.Lerp(this.m_tilt, 0f, Time.deltaTime * 2f);
 					this.m_player.transform.Translate((Vector3.right * m_tilt));
 				}
-				this.MagnetPowerPrefab.transform.localRotation=m_player.transform.rotation;
+				this.ShieldEffect.transform.localRotation=m_player.transform.rotation;
 	}
 	private void DestroyAllCells()
 	{
@@ -2241,17 +2241,17 @@ int Currentcounter,Endcounter;
 		if (!ChangePrefab)
 		{
 			m_playerRagDoll = (GameObject)Instantiate(LR.playerDeadPrefab, position, m_player.transform.rotation);
-			animator1 = m_playerRagDoll.GetComponent<Animator>();
-			animator1.SetFloat("Speed",1);
-			animator1.SetBool("Reviving",true);
+			ragDollAnimator = m_playerRagDoll.GetComponent<Animator>();
+			ragDollAnimator.SetFloat("Speed",1);
+			ragDollAnimator.SetBool("Reviving",true);
 			m_resetTimer =0;
 		}
 		else
 		{
 			m_playerRagDoll = (GameObject)Instantiate(LR.playerDeadPrefab_Gravity, position, m_player.transform.rotation);
-			animator1 = m_playerRagDoll.GetComponent<Animator>();
-			animator1.SetFloat("Speed",1);
-			animator1.SetBool("Reviving",true);
+			ragDollAnimator = m_playerRagDoll.GetComponent<Animator>();
+			ragDollAnimator.SetFloat("Speed",1);
+			ragDollAnimator.SetBool("Reviving",true);
 			m_resetTimer=7;
 		}
 		

@@ -52,12 +52,12 @@ public class LoadResources
 		//CoinsSounds
 		this.CoinAudio = Resources.Load ("CoinsSound") as AudioClip;
 		//Player Sounds
-		this.fallAudio_1 = Resources.Load ("Fall") as AudioClip;
-		this.JumpAudio_2 = Resources.Load ("Jump") as AudioClip;
+		this.fallAudio = Resources.Load ("Fall") as AudioClip;
+		this.JumpAudio = Resources.Load ("Jump") as AudioClip;
 	}
 	void Update () {
 	
 	}
 	//Audios
-	public AudioClip fallAudio_1 , JumpAudio_2 , CoinAudio;
+	public AudioClip fallAudio , JumpAudio , CoinAudio;
 }

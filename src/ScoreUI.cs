@@ -40,11 +40,11 @@ public class ScoreUI : MonoBehaviour {
 	int Endpoint;
 	List<String> temp_DataLine=new List<string>();
 	void Awake(){
-		using (var UnityPlayerClassChartBoost = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+		using (var pluginClass = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
 		{
-			using (var currentActivityObjectchartboost = UnityPlayerClassChartBoost.GetStatic<AndroidJavaObject>("ctx"))
+			using (var ctx = pluginClass.GetStatic<AndroidJavaObject>("ctx"))
 			{
-				currentActivityObjectchartboost.Call("hideAds", true);
+				ctx.Call("hideAds", true);
 			}
 		}
 		DeviceUniqueID = SystemInfo.deviceUniqueIdentifier;
@@ -122,11 +122,11 @@ public class ScoreUI : MonoBehaviour {
 	}
 	void Update(){
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			using (var UnityPlayerClassChartBoost = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+			using (var pluginClass = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
 			{
-				using (var currentActivityObjectchartboost = UnityPlayerClassChartBoost.GetStatic<AndroidJavaObject>("ctx"))
+				using (var ctx = pluginClass.GetStatic<AndroidJavaObject>("ctx"))
 				{
-					currentActivityObjectchartboost.Call("hideAds", false);
+					ctx.Call("hideAds", false);
 				}
 			}
 			Application.LoadLevel("MenuScreen");
@@ -921,11 +921,11 @@ public class ScoreUI : MonoBehaviour {
 	}
 	//---------------------------------------------------------------
 	void okButtonClick(){
-		using (var UnityPlayerClassChartBoost = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+		using (var pluginClass = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
 		{
-			using (var currentActivityObjectchartboost = UnityPlayerClassChartBoost.GetStatic<AndroidJavaObject>("ctx"))
+			using (var ctx = pluginClass.GetStatic<AndroidJavaObject>("ctx"))
 			{
-				currentActivityObjectchartboost.Call("hideAds", false);
+				ctx.Call("hideAds", false);
 			}
 		}
 		Application.LoadLevel("MenuScreen");

@@ -69,11 +69,11 @@ public class SubmitScoreUI : MonoBehaviour {
 		}
 		ScoreSubmitOnGooglePlay(TotalScore,"Best Score");
 	}
-	void ScoreSubmitOnGooglePlay(int total_score1, String leaderboardname)
+	void ScoreSubmitOnGooglePlay(int total_score, String leaderboardname)
 	{
 		using (AndroidJavaClass pluginClass = new AndroidJavaClass("com.games.apps.main.MainPanelActivity")) {
 			using(AndroidJavaObject ctx = pluginClass.GetStatic<AndroidJavaObject>("ctx")){
-				ctx.Call("submitScoreOnGBoard",total_score1,leaderboardname);
+				ctx.Call("submitScoreOnGBoard",total_score,leaderboardname);
 			}	
 		}
 
