@@ -1507,14 +1507,14 @@ int Currentcounter,Endcounter;
 						go = LR.Bridge_ITile_ObstacleDuck;
 						if(cell.CellTheme == ObjectTheme.Bridge)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 					}else if(r == 1)
 					{
 						go = LR.Bridge_ITile_ObstacleDuck_Fire;
 						if(cell.CellTheme == ObjectTheme.Bridge)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=0.65f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightBridge;
 						}
 					}
 				}
@@ -1544,7 +1544,7 @@ int Currentcounter,Endcounter;
 								
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1553,7 +1553,7 @@ int Currentcounter,Endcounter;
 								
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1587,7 +1587,7 @@ int Currentcounter,Endcounter;
 								
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1596,7 +1596,7 @@ int Currentcounter,Endcounter;
 								
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1629,7 +1629,7 @@ int Currentcounter,Endcounter;
 								
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1638,7 +1638,7 @@ int Currentcounter,Endcounter;
 								
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1671,7 +1671,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1680,7 +1680,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1718,7 +1718,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1727,7 +1727,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1760,7 +1760,7 @@ int Currentcounter,Endcounter;
 								
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1769,7 +1769,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1802,7 +1802,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1811,7 +1811,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1844,7 +1844,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}else if(r == 1)
 							{
@@ -1853,7 +1853,7 @@ int Currentcounter,Endcounter;
 							
 								if(cell.CellTheme == ObjectTheme.Stone)
 								{
-									m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+									m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 								}
 							}
 						break;
@@ -1898,7 +1898,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}else if(r == 1)
 								{
@@ -1908,7 +1908,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}
 							}
@@ -1951,7 +1951,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}else if(r == 1)
 								{
@@ -1961,7 +1961,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}
 							}
@@ -2004,7 +2004,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}else if(r == 1)
 								{
@@ -2014,7 +2014,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}
 							}
@@ -2056,7 +2056,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}else if(r == 1)
 								{
@@ -2066,7 +2066,7 @@ int Currentcounter,Endcounter;
 								
 									if(cell.CellTheme == ObjectTheme.Stone)
 									{
-										m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+										m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 									}
 								}
 							}
@@ -2110,7 +2110,7 @@ int Currentcounter,Endcounter;
 						quartenion = Quaternion.Euler(0f,0f,0f);
 						if(cell.CellTheme == ObjectTheme.Stone)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 						cell.CellShapeDirection=ObjectShapeDirection.MiddleLTile;
 					}
@@ -2127,7 +2127,7 @@ int Currentcounter,Endcounter;
 						quartenion = Quaternion.Euler(0f,270f,0f);
 						if(cell.CellTheme == ObjectTheme.Stone)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 					}
 					if(cell.NeighbourE != null)
@@ -2144,7 +2144,7 @@ int Currentcounter,Endcounter;
 						quartenion = Quaternion.Euler(0f,0f,0f);
 						if(cell.CellTheme == ObjectTheme.Stone)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 					}
 					break;
@@ -2162,7 +2162,7 @@ int Currentcounter,Endcounter;
 						quartenion = Quaternion.Euler(0f,90f,0f);
 						if(cell.CellTheme == ObjectTheme.Stone)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 					}
 					if(cell.NeighbourS != null)
@@ -2179,7 +2179,7 @@ int Currentcounter,Endcounter;
 						quartenion = Quaternion.Euler(0f,90f,0f);
 						if(cell.CellTheme == ObjectTheme.Stone)
 						{
-						m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+						m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 					}
 					break;
@@ -2190,7 +2190,7 @@ int Currentcounter,Endcounter;
 						quartenion = Quaternion.Euler(0f,270f,0f);
 						if(cell.CellTheme == ObjectTheme.Stone)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 						cell.CellShapeDirection=ObjectShapeDirection.MiddleLTile;
 					}
@@ -2208,7 +2208,7 @@ int Currentcounter,Endcounter;
 						quartenion = Quaternion.Euler(0f,180f,0f);
 						if(cell.CellTheme == ObjectTheme.Stone)
 						{
-							m_cells[m_cells.IndexOf(cell)].CellPosition.y=-0.1f;
+							m_cells[m_cells.IndexOf(cell)].CellPosition.y=m_tileBaseHeightStone;
 						}
 					}
 					break;
@@ -2230,7 +2230,7 @@ int Currentcounter,Endcounter;
 		Vector3 position = new Vector3();
 		position.x = this.m_player.transform.position.x;
 		position.z = this.m_player.transform.position.z;
-		position.y = 0.7f;
+		position.y = m_playerBaseHeight;
 		float force = 150f;
 		float upForce = upwardForce ? 25f : 0f;
 		if (IsMagent)
