@@ -171,7 +171,7 @@ public class FreeRunMainMenu : MonoBehaviour
 			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("ctx"))
 			{
 				// Hands a fixed share message to the host's ShareOption method.
-				string str=jo.Call<string> ("ShareOption", " check it out 'Temple Prince Run' -https://play.google.com/store/apps/details?id=com.example.games.tpr");
+				jo.Call<string> ("ShareOption", " check it out 'Temple Prince Run' -https://play.google.com/store/apps/details?id=com.example.games.tpr");
 			}
 		}
 		ButtonClicksound();
